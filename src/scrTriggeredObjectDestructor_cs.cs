@@ -1,0 +1,23 @@
+using System.Collections;
+using UnityEngine;
+
+[System.Serializable]
+public class scrTriggeredObjectDestructor : MonoBehaviour
+{
+	public float timer;
+
+	public scrTriggeredObjectDestructor()
+	{
+	}
+
+	public virtual IEnumerator Countdown()
+	{
+		yield return new WaitForSeconds(timer);
+		Object.Destroy(this.gameObject);
+		yield break;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
