@@ -90,11 +90,13 @@ public static class Level
 		scroll.displayLength = 20;
 		scroll.scrollSpeed = 0.2f;
 
-		GameObject hornet = Make("hornet", 0, 0, 0, null);
+		GameObject hornet = Shown("hornet", 0, 0, 0, null);
 		hornet.active = false;
 		hornet.tag = "MOB";
 		Box(hornet, 1, 1, 1, false);
-		hornet.AddComponent<Rigidbody>().isKinematic = true;
+		Rigidbody body = hornet.AddComponent<Rigidbody>();
+		body.isKinematic = true;
+		body.useGravity = false;
 		hornet.AddComponent<AudioSource>();
 		hornet.AddComponent<Animation>();
 		hornet.AddComponent<scrHornetAttack>().acHit = Clip("sting");
@@ -116,7 +118,7 @@ public static class Level
 		GameObject tripZone = Make("larva trip zone", -3, 0, 10, null);
 		Box(tripZone, 5.5f, 4, 2, true);
 		tripZone.AddComponent<scrLarvaTripZone>().target = triggerBox;
-		GameObject larva = Make("larva_0007", -3, 0, 10, tripZone.transform);
+		GameObject larva = Shown("larva_0007", -3, 0, 10, tripZone.transform);
 		larva.tag = "MOB";
 		larva.AddComponent<AudioSource>();
 		larva.AddComponent<Animation>();

@@ -56,7 +56,7 @@ namespace UnityEngine
 		public static void Step(float dt)
 		{
 			delta = dt;
-			time += dt;
+			time = Math.Round(time + dt, 5);
 			frame++;
 			lines.Clear();
 			List<MonoBehaviour> starting = pending.FindAll(b => b.gameObject.active);
