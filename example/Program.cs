@@ -112,6 +112,7 @@ public static class Level
 		scrSpawner spawner = spawnZone.AddComponent<scrSpawner>();
 		spawner.spawn = hornet;
 		spawner.target = target;
+		spawner.spawnRate = 5;
 		spawner.spawnBoxSize = new Vector3(0.3f, 0.3f, 0.3f);
 		spawnZone.AddComponent<scrSpawnerDisplay>();
 

@@ -145,8 +145,11 @@ public class GameTests
 		StartMatch();
 		Click(400, 300);
 		GameObject camera = Find("Main Camera");
-		string printed = Printed(() => Engine.Run(18.6f));
-		Assert.True((bool)Member(Find("spawner").GetComponent<scrSpawner>(), "spawnComplete").GetValue(Find("spawner").GetComponent<scrSpawner>()));
+		camera.GetComponent<CameraPath>().speed = 0;
+		Engine.Run(18.4f);
+		Assert.True(Find("spawner").GetComponent<scrSpawner>().spawnOn);
+		string printed = Printed(() => Engine.Run(0.2f));
+		Assert.False(Find("spawner").GetComponent<scrSpawner>().spawnOn);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("MOB"));
 		Assert.Equal(2, PlayerPrefs.GetInt("hi"));
 		Assert.Contains("kongregate.stats.submit('High Score', 2)", printed);
