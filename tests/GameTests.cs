@@ -103,7 +103,8 @@ public class GameTests
 		Assert.True(Find("START").active);
 		Click(Level.startX, Level.startY);
 		Assert.Equal(0, Count("TITLE") + Count("START") + Count("info"));
-		Assert.False((bool)Member(Find("spawner").GetComponent<scrSpawner>(), "spawnComplete").GetValue(Find("spawner").GetComponent<scrSpawner>()));
+		scrSpawner spawner = Find("spawner").GetComponent<scrSpawner>();
+		Assert.False((bool)Member(spawner, "spawnComplete").GetValue(spawner));
 		Engine.Run(0.48f);
 		Assert.Equal("0", Text("time"));
 		Engine.Run(0.04f);
@@ -270,7 +271,7 @@ public class GameTests
 		Engine.Run(1);
 		Assert.Null(Find("gash holder"));
 		Find("larva hit box").SendMessage("Hit");
-		Assert.Equal(3, Find("pfichorSpray03") == null ? 0 : Count("pfichorSpray01") + Count("pfichorSpray02") + Count("pfichorSpray03"));
+		Assert.Equal(3, Count("pfichorSpray01") + Count("pfichorSpray02") + Count("pfichorSpray03"));
 		Assert.Equal("squish", larva.GetComponent<AudioSource>().clip.name);
 		Assert.Equal(6.0, Member(game, "score").GetValue(game));
 		Engine.Run(1.6f);
