@@ -1,5 +1,6 @@
 // Replacement of the Boo runtime's RuntimeServices: the members that the converted UnityScript files call, done with reflection.
 using System;
+using System.Reflection;
 
 namespace Boo.Lang.Runtime
 {
@@ -25,11 +26,11 @@ namespace Boo.Lang.Runtime
 		// a property or a field
 		public static void SetProperty(object target, string name, object value)
 		{
-			Type type = target.GetType();
-			if (type.GetProperty(name) != null)
-				type.GetProperty(name).SetValue(target, value);
+			PropertyInfo property = target.GetType().GetProperty(name);
+			if (property != null)
+				property.SetValue(target, value);
 			else
-				type.GetField(name).SetValue(target, value);
+				target.GetType().GetField(name).SetValue(target, value);
 		}
 	}
 }

@@ -1,5 +1,5 @@
 // Replacement of the UnityScript runtime (UnityScript.Lang): the members that the converted files call, done with reflection.
-using System;
+using System.Reflection;
 
 namespace UnityScript.Lang
 {
@@ -8,8 +8,8 @@ namespace UnityScript.Lang
 		// a property or a field
 		public static object GetProperty(object target, string name)
 		{
-			Type type = target.GetType();
-			return type.GetProperty(name) != null ? type.GetProperty(name).GetValue(target) : type.GetField(name).GetValue(target);
+			PropertyInfo property = target.GetType().GetProperty(name);
+			return property != null ? property.GetValue(target) : target.GetType().GetField(name).GetValue(target);
 		}
 	}
 

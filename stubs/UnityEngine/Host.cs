@@ -12,8 +12,8 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
-					if (go.GetComponent<Camera>() != null)
-						return go.GetComponent<Camera>();
+					if (go.GetComponent<Camera>() is Camera camera)
+						return camera;
 				return null;
 			}
 		}

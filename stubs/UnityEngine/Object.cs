@@ -64,8 +64,8 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Engine.objects)
-				if (go.active && go.GetComponent(type) != null)
-					return go.GetComponent(type);
+				if (go.active && go.GetComponent(type) is Component found)
+					return found;
 			return null;
 		}
 
