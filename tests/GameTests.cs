@@ -295,9 +295,10 @@ public class GameTests
 	[Fact]
 	public void AmmoHitsAMobOrBurnsOut()
 	{
-		Shootable mob = Box("mob", 0, 0, 4, false).AddComponent<Shootable>();
+		Shootable mob = Box("mob", 4, 0, 0, false).AddComponent<Shootable>();
 		mob.gameObject.tag = "MOB";
-		GameObject hit = Box("ammo", 0, 0, 0, false), miss = Box("ammo", 5, 0, 0, false);
+		GameObject hit = Box("ammo", 0, 0, 0, false), miss = Box("ammo", 0, 0, 5, false);
+		hit.transform.rotation = Quaternion.Euler(0, 90, 0);
 		foreach (GameObject ammo in new[] { hit, miss })
 		{
 			ammo.AddComponent<Rigidbody>().useGravity = false;

@@ -17,7 +17,7 @@ public class scrAmmo : MonoBehaviour
 
 	public IEnumerator Start () 
 	{
-		rigidbody.AddRelativeForce( transform.forward * charge );
+		rigidbody.AddRelativeForce( Vector3.forward * charge );
 		yield return new WaitForSeconds(fuse);
 		Destroy(gameObject);
 

@@ -82,6 +82,8 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 		public static Vector3 operator *(float d, Vector3 a) => a * d;
 
+		public static Vector3 forward => new Vector3(0, 0, 1);
+
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 	}
 
