@@ -2,6 +2,7 @@
 // and plays it on the engine stand-in from typed mouse commands: "click X Y" and "wait S", one a line.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public static class Program
@@ -13,13 +14,13 @@ public static class Program
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 3 && words[0] == "click")
+			if (words.Length == 3 && words[0] == "click" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
 			{
-				Input.Press(float.Parse(words[1]), float.Parse(words[2]));
+				Input.Press(x, y);
 				Engine.Step(0.02f);
 			}
-			else if (words.Length == 2 && words[0] == "wait")
-				Engine.Run(float.Parse(words[1]));
+			else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+				Engine.Run(seconds);
 			else
 				continue;
 			Console.WriteLine(Level.View());

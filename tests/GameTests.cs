@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -113,6 +114,18 @@ public class GameTests
 		Assert.Equal("19", Text("time"));
 		Click(80, 585);
 		Assert.True(Engine.quit);
+	}
+
+	[Fact]
+	public void HostSkipsAMistypedCommandAndReadsDecimalPointsOnAnyMachine()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		System.Console.SetIn(new StringReader("click 4OO 200\nwait 0.5\nclick 400 200\n"));
+		Printed(Program.Main);
+		CultureInfo.CurrentCulture = culture;
+		Assert.Equal(0.52f, Time.realtimeSinceStartup, 3);
+		Assert.Equal(0, Count("START"));
 	}
 
 	[Fact]
