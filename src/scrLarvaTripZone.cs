@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class scrLarvaTripZone : UnityEngine.MonoBehaviour
@@ -20,17 +19,17 @@ public class scrLarvaTripZone : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		UnityEngine.Transform larva = this.transform.Find(larvaName);
-		goLarva = (UnityEngine.Object) larva != (UnityEngine.Object) null ? larva.gameObject : null;
-		if ((UnityEngine.Object) goLarva == (UnityEngine.Object) null)
+		goLarva = larva != null ? larva.gameObject : null;
+		if (goLarva == null)
 		{
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition("EXCEPTION NO LARVA FOUND FOR ", this.gameObject.name));
+			UnityEngine.Debug.Log("EXCEPTION NO LARVA FOUND FOR " + this.gameObject.name);
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
 
 	public virtual void OnTriggerEnter(UnityEngine.Collider collider)
 	{
-		if ((UnityEngine.Object) collider.gameObject == (UnityEngine.Object) target && !tripped)
+		if (collider.gameObject == target && !tripped)
 		{
 			tripped = true;
 			this.gameObject.layer = UnityEngine.LayerMask.NameToLayer("Ignore Raycast");

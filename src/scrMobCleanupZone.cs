@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class scrMobCleanupZone : UnityEngine.MonoBehaviour
@@ -9,7 +7,7 @@ public class scrMobCleanupZone : UnityEngine.MonoBehaviour
 	{
 		if (other.gameObject.tag == "MOB")
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object) RuntimeServices.Coerce(UnityRuntimeServices.GetProperty(other.collider, "gameObject"), typeof(UnityEngine.Object)));
+			UnityEngine.Object.Destroy(other.gameObject);
 		}
 	}
 
