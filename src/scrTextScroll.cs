@@ -1,6 +1,4 @@
 using System.Collections;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using UnityEngine;
 
 [System.Serializable]
@@ -44,17 +42,17 @@ public class scrTextScroll : MonoBehaviour
 		if (scrollWait || paused)
 			yield break;
 		scrollWait = true;
-		string fire = string.Empty;
+		string text = string.Empty;
 		int j = scrollPosition;
 		for (int k = scrollPosition; k < checked(scrollPosition + displayLength); k = checked(k + 1))
 		{
-			fire = RuntimeServices.op_Addition(fire, message[j]);
+			text += message[j];
 			j = checked(j + 1);
 			if (j == message.Length)
 				j = 0;
 		}
 
-		RuntimeServices.SetProperty(this.gameObject.GetComponent(typeof(TextMesh)), "text", fire);
+		this.gameObject.GetComponent<TextMesh>().text = text;
 		yield return new WaitForSeconds(scrollSpeed);
 		scrollPosition = checked(scrollPosition + 1);
 		if (scrollPosition >= message.Length)
