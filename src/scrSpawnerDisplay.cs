@@ -18,8 +18,8 @@ public class scrSpawnerDisplay : MonoBehaviour
 	{
 		if (showBox)
 		{
-			Vector3 spawnBox = (Vector3) UnityRuntimeServices.GetProperty(this.gameObject.GetComponent(typeof(scrSpawner)), "spawnBox");
-			Vector3 spawnBoxSize = (Vector3) UnityRuntimeServices.GetProperty(this.gameObject.GetComponent(typeof(scrSpawner)), "spawnBoxSize");
+			Vector3 spawnBox = this.gameObject.GetComponent<scrSpawner>().spawnBox;
+			Vector3 spawnBoxSize = this.gameObject.GetComponent<scrSpawner>().spawnBoxSize;
 			Vector3 p = this.transform.position;
 			Debug.DrawLine(p - this.transform.right, p + this.transform.right, Color.red);
 			Debug.DrawLine(p - this.transform.forward, p + this.transform.forward, Color.red);
