@@ -30,7 +30,7 @@ public class KongregateInterface : MonoBehaviour
 
 	public void OnKongregateAPILoaded( string infoString )
 	{
-		string[] vals = infoString.Split(new char[] { System.Char.Parse("|") });
+		string[] vals = infoString.Split('|');
 
 		userID = UnityBuiltins.parseInt( vals[0] );
 		userName = vals[1];
