@@ -56,7 +56,7 @@ public class hornetdemo : MonoBehaviour
 	}
 
 	
-	// 5 sting attack
+	// sting attack
 	public IEnumerator Sting()
 	{
 		if( !action )
@@ -80,7 +80,7 @@ public class hornetdemo : MonoBehaviour
 		}
 	}
 
-	// 7 lunge attack
+	// lunge attack
 	public IEnumerator Lunge()
 	{
 		if( !action )
@@ -100,7 +100,7 @@ public class hornetdemo : MonoBehaviour
 		}
 	}
 
-	// 6 restart hover at origin
+	// restart hover at origin
 	public IEnumerator Hover()
 	{
 		if( !action && state == 0 )
