@@ -169,11 +169,11 @@ public class scrGameControl : MonoBehaviour
 		
 		// add to score
 		int killscore = scoreMultiplier;
-		float res = Time.realtimeSinceStartup - lastkill;
+		float sinceLastKill = Time.realtimeSinceStartup - lastkill;
 		
 		// less than a fifth of a second between kills results in 2x scoring
 		audio.clip = achit;
-		if(res < 0.2f)
+		if(sinceLastKill < 0.2f)
 		{
 			scoreMultiplier = checked(scoreMultiplier * 2);
 			audio.clip = acbigbonus;
