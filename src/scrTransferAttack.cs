@@ -4,10 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class scrTransferAttack : MonoBehaviour
 {
-	public scrTransferAttack()
-	{
-	}
-
 	public virtual void PlayerHit()
 	{
 		this.transform.parent.gameObject.SendMessage("PlayerHit");

@@ -6,10 +6,6 @@ public class scrTransferHitUpwards : MonoBehaviour
 {
 	private bool alreadyHit;
 
-	public scrTransferHitUpwards()
-	{
-	}
-
 	public virtual void Hit()
 	{
 		if (!alreadyHit)

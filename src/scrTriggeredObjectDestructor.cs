@@ -6,10 +6,6 @@ public class scrTriggeredObjectDestructor : MonoBehaviour
 {
 	public float timer;
 
-	public scrTriggeredObjectDestructor()
-	{
-	}
-
 	public virtual IEnumerator Countdown()
 	{
 		yield return new WaitForSeconds(timer);
