@@ -14,18 +14,21 @@ public static class Program
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 3 && words[0] == "click" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+			if (words.Length == 3 && words[0] == "click" && Number(words[1], out float x) && Number(words[2], out float y))
 			{
 				Input.Press(x, y);
 				Engine.Step(0.02f);
 			}
-			else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+			else if (words.Length == 2 && words[0] == "wait" && Number(words[1], out float seconds))
 				Engine.Run(seconds);
 			else
 				continue;
 			Console.WriteLine(Level.View());
 		}
 	}
+
+	// a typed number, with a decimal point whatever the machine's culture
+	static bool Number(string word, out float value) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 }
 
 // stands in for the camera's path clip: while the camera's animation plays, it rides forward
